@@ -252,7 +252,16 @@ public class bomberMovement : MonoBehaviour
    public virtual IEnumerator OnCollisionEnter(Collision collider)
    {
        Debug.Log("===>" + collider.gameObject.name);
-       
+       gothit = true;
+       moveplane = false;
+       soundcrash.Play();
+       if (!exploded)
+       {
+           exploded = true;
+           Instantiate(explosion, transform.position, Quaternion.identity);
+       }
+       // The hit plane falls until FixedUpdate removes it below the band.
+       rigidbody.useGravity = true;
 
        yield return new WaitForSeconds(0);
    }

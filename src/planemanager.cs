@@ -30,6 +30,16 @@ public class planemanager : MonoBehaviour
 		clockStarttime = (int)Time.time;
 	}
 	
+	public virtual void Update()
+	{
+		// While playing, a bomber every timeBetweenPlanes seconds while fewer than maxwaveplanes are alive.
+		if (gm.gamestate != "playing" || gm.numplanes >= maxwaveplanes || Time.time < clockStarttime + timeBetweenPlanes)
+			return;
+		clockStarttime = (int)Time.time;
+		gm.numplanes++;
+		makeBomber();
+	}
+
 	public virtual void makeBomber()
 	{
 		// Every bomber appears at the fixed point (400, 100, 760).
