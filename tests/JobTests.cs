@@ -71,7 +71,7 @@ public class JobTests
         Start("main");
         Run("axis cannonleftright 1 50", "key Space");
         GameObject shell = Get("shell(Clone)");
-        Assert.True(Vector3.Dot(shell.rigidbody.velocity.normalized, Get("cannon").transform.forward) > 0.999f);
+        Assert.True(Vector3.Distance(shell.rigidbody.velocity.normalized, Get("cannon").transform.forward) < 0.01f);
         Assert.True(Get("TempAudio").audio.isPlaying);
         Assert.Equal(1, Get("muzzleflash").GetComponent<ParticleEmitter>().particleCount);
         Assert.Equal(1, Get("muzzleSmoke").GetComponent<ParticleEmitter>().particleCount);
@@ -273,7 +273,7 @@ public class JobTests
         Run("key RightArrow 50", "key UpArrow 100", "key Space");
         Assert.Equal(20, Get("turret").transform.eulerAngles.y, 1);
         Assert.InRange(Get("cannon").GetComponent<PitchController>().currentRotation, 6, 6.5f);
-        Assert.True(Vector3.Dot(Get("shell(Clone)").rigidbody.velocity.normalized, Get("cannon").transform.forward) > 0.999f);
+        Assert.True(Vector3.Distance(Get("shell(Clone)").rigidbody.velocity.normalized, Get("cannon").transform.forward) < 0.01f);
         Assert.True(Get("cannon").audio.isPlaying);
     }
 

@@ -6,13 +6,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Space, Escape, C, UpArrow, DownArrow, RightArrow, LeftArrow }
+    public enum KeyCode { Space, Escape, C, UpArrow, DownArrow, RightArrow, LeftArrow }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
+        const float fieldOfView = 60;
 
         // The enabled camera tagged MainCamera.
         public static Camera main => Engine.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy)

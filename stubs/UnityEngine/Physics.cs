@@ -24,7 +24,7 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true, isTrigger;
+        public bool isTrigger;
         public Vector3 center, size = Vector3.one;
 
         // The world box: the oriented box's bounds, stretched back over the last step's motion.
@@ -60,7 +60,7 @@ namespace UnityEngine
         internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
         static List<Collider> Colliders() => Engine.objects.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            .SelectMany(g => g.components.OfType<Collider>()).ToList();
 
         internal static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
         internal static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
@@ -121,7 +121,7 @@ namespace UnityEngine
                 }
                 if (near > far || near == float.MaxValue) continue;
                 best = near;
-                hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                hit = new RaycastHit { collider = c };
             }
             return hit.collider != null;
         }
