@@ -185,11 +185,14 @@ public static class Levels
         sniperScript.sniperSpots = spots;
         sniperScript.machineGunFlash = Make("machineGunFlash", sniper.transform, 0, 2).AddComponent<ParticleSystem>();
 
-        // A crate 30 units before the tank.
+        // Crates: one 30 units before the tank, one off to its left.
         var busted = Engine.Prefab(Make("crate_busted"));
-        var crate = Make("crate", null, 600, 0, 790);
-        Box(crate, 3, 3, 3, 1.5f);
-        crate.AddComponent<cratecollide>().bustedPrefab = busted;
+        foreach (var (name, x, z) in new[] { ("crate", 600f, 790f), ("crate2", 560f, 800f) })
+        {
+            var crate = Make(name, null, x, 0, z);
+            Box(crate, 3, 3, 3, 1.5f);
+            crate.AddComponent<cratecollide>().bustedPrefab = busted;
+        }
 
         Make("humantrigger").AddComponent<humantrigger>();
         var fpsText = Make("fps");
