@@ -38,7 +38,6 @@ namespace UnityEngine
         // Takes a prefab out of the scene: it stays out until Instantiate copies it in.
         public static GameObject Prefab(GameObject go)
         {
-            go.inScene = false;
             objects.Remove(go);
             foreach (Transform child in go.transform.children) Prefab(child.gameObject);
             return go;

@@ -80,7 +80,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene;
         public string tag = "Untagged";
         public bool active = true;
         public readonly Transform transform;
@@ -91,7 +90,6 @@ namespace UnityEngine
             transform = new Transform();
             Attach(transform);
             Engine.objects.Add(this);
-            inScene = true;
         }
 
         internal bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);

@@ -45,17 +45,16 @@ public class iTween : MonoBehaviour
         float alpha = Get(args, "alpha", 0);
         Add(target, args, () =>
         {
-            var fades = target.GetComponentsInChildren(typeof(Renderer)).Select(c => ((Renderer)c).material).Select(m =>
-            {
-                float from = m.color.a;
-                return (Action<float>)(t => m.color = new Color(m.color.r, m.color.g, m.color.b, Mathf.Lerp(from, alpha, t)));
-            }).Concat(target.GetComponentsInChildren(typeof(GUITexture)).Cast<GUITexture>().Select(g =>
-            {
-                float from = g.color.a;
-                return (Action<float>)(t => g.color = new Color(g.color.r, g.color.g, g.color.b, Mathf.Lerp(from, alpha, t)));
-            })).ToList();
+            var fades = target.GetComponentsInChildren(typeof(Renderer)).Select(c => Fade(alpha, () => ((Renderer)c).material.color, v => ((Renderer)c).material.color = v))
+                .Concat(target.GetComponentsInChildren(typeof(GUITexture)).Select(c => Fade(alpha, () => ((GUITexture)c).color, v => ((GUITexture)c).color = v))).ToList();
             return t => fades.ForEach(f => f(t));
         });
+    }
+
+    static Action<float> Fade(float alpha, Func<Color> get, Action<Color> set)
+    {
+        float from = get().a;
+        return t => { Color c = get(); c.a = Mathf.Lerp(from, alpha, t); set(c); };
     }
 
     // Puts the object at the given "x", "y", "z" ("islocal": in local position) and moves it back.
