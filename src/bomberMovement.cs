@@ -214,7 +214,7 @@ public class bomberMovement : MonoBehaviour
 
         }
             // Engine pitch falls as the plane moves away: 4 - dist/100, so 4 at the tank, 2 at 200
-            // units and negative beyond 400.
+            // units and 0 from 400 on.
             soundplane.pitch = getPitch();
 		if(transform.position.y < -500) {
             // numplanes is decremented before Destroy, once for each plane removed here.
@@ -229,10 +229,12 @@ public class bomberMovement : MonoBehaviour
 
     public virtual void FixedUpdate()
    {
-       // Leaving the band y in [-100, 600] removes the plane and counts it off numplanes.
+       // Leaving the band y in [-100, 600] removes the plane and counts it off numplanes once:
+       // the disabled script gets no more steps before the deferred Destroy.
        if (gameObject.rigidbody.position.y < -100 || transform.position.y < -100 || gameObject.rigidbody.position.y > 600 || transform.position.y > 600)
        {
            gm.numplanes--;
+           enabled = false;
            Destroy(this.gameObject);
            return;
        }
@@ -269,7 +271,7 @@ public class bomberMovement : MonoBehaviour
    public virtual float getPitch()
    {
        dist = Vector3.Distance(transform.position, target.transform.position);
-       return 4 - (dist / 100);
+       return Mathf.Max(0, 4 - (dist / 100));
    }
 
    public virtual void Main() { }

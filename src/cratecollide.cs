@@ -14,7 +14,7 @@ public class cratecollide : MonoBehaviour
         {
             // The velocity is sampled at a point near the hitter's origin, which needs a Rigidbody
             // on that object.
-            point = collider.gameObject.transform.InverseTransformPoint(new Vector3(0, -0.2f, 0));
+            point = collider.gameObject.transform.TransformPoint(new Vector3(0, -0.2f, 0));
             velocity = collider.gameObject.rigidbody.GetPointVelocity(point);
 
             print("collider.gameObject.name=" + collider.gameObject.name + ", mag=" + velocity.magnitude);

@@ -158,7 +158,7 @@ public class JobTests
         Run("wait 10");
         Assert.True(Vector3.Distance(before, bomber.transform.position) > 1);
         float distance = Vector3.Distance(bomber.transform.position, Gm.tank.transform.position);
-        Assert.Equal(4 - distance / 100, bomber.GetComponent<bomberMovement>().soundplane.pitch, 3);
+        Assert.Equal(System.Math.Max(0, 4 - distance / 100), bomber.GetComponent<bomberMovement>().soundplane.pitch, 3);
     }
 
     [Fact]

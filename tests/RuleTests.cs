@@ -54,12 +54,14 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(150, false)]
-    [InlineData(250, true)]
-    public void TankBreaksCrateOnlyAbove200(float speed, bool breaks)
+    [InlineData(150, 0, false)]
+    [InlineData(250, 0, true)]
+    [InlineData(150, 0.5f, false)]
+    public void TankBreaksCrateOnlyAbove200(float speed, float spin, bool breaks)
     {
         Start("main");
         Get("tank").rigidbody.velocity = new Vector3(0, 0, speed);
+        Get("tank").rigidbody.angularVelocity = new Vector3(0, spin, 0);
         Run("wait 20");
         Assert.Equal(breaks, Exists("crate_busted(Clone)"));
     }
@@ -70,6 +72,10 @@ public class RuleTests
         Start("main");
         Run("wait 760");
         Get("bomber(Clone)").transform.position = new Vector3(600, 650, 760);
+        // Two physics steps in one frame, as at a low frame rate; they reach enabled scripts only.
+        var plane = Get("bomber(Clone)").GetComponent<bomberMovement>();
+        for (int step = 0; step < 2; step++)
+            if (plane.enabled) plane.FixedUpdate();
         Run("wait 1");
         Assert.False(Exists("bomber(Clone)"));
         Assert.Equal(0, Gm.numplanes);

@@ -222,6 +222,7 @@ namespace UnityEngine
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
         public Vector3 TransformDirection(Vector3 v) => rotation * v;
+        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 
         public Vector3 InverseTransformPoint(Vector3 p)
         {
