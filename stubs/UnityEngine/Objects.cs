@@ -203,7 +203,7 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get => parent == null ? localPosition : parent.position + parent.rotation * Vector3.Scale(parent.lossyScale, localPosition);
+            get => parent == null ? localPosition : parent.TransformPoint(localPosition);
             set => localPosition = parent == null ? value : parent.InverseTransformPoint(value);
         }
 
