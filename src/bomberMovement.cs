@@ -273,6 +273,4 @@ public class bomberMovement : MonoBehaviour
        dist = Vector3.Distance(transform.position, target.transform.position);
        return Mathf.Max(0, 4 - (dist / 100));
    }
-
-   public virtual void Main() { }
 }

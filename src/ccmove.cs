@@ -17,6 +17,4 @@ public class ccmove : MonoBehaviour
         // needed; the turn does not use deltaTime, so it scales with frame rate.
         controller.SimpleMove(forward * curSpeed);
     }
-
-    public virtual void Main() { }
 }

@@ -41,6 +41,4 @@ public class cratecollide : MonoBehaviour
     {
         print("crate trigger enter==============="+other.collider.name);
     }
-
-    public virtual void Main() { }
 }

@@ -15,6 +15,4 @@ public class drawgiz : MonoBehaviour
         // editor.
         Gizmos.DrawSphere(transform.position, 10);
     }
-
-    public virtual void Main() { }
 }

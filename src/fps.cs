@@ -41,6 +41,4 @@ public class fps : MonoBehaviour
         }
     }
 
-    public virtual void Main() { }
-
 }

@@ -763,10 +763,4 @@ public class gamemanager : MonoBehaviour
         gaScreen("interAd");
         dbug("showed adbuddiz ad" + Time.time);
     }
-
-    //new style main function
-    public virtual void  Main()
-    {
-    }
-    //End main
 }

@@ -21,10 +21,4 @@ public class humantrigger : MonoBehaviour
         // This needs an object named GameManager that has a gamemanager component, or Start fails.
         gm = (gamemanager) gameman.GetComponent(("gamemanager"));
     }
-
-    //new style main function
-    public virtual void  Main()
-    {
-    }
-    //End main
 }

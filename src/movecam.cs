@@ -21,8 +21,4 @@ public class movecam : MonoBehaviour
             transform.Translate((Input.GetAxis("Vertical")*Vector3.forward * 2 * Time.deltaTime));
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
