@@ -126,7 +126,7 @@ public class gamemanager : MonoBehaviour
         //no ads if height less than 500
         if (Screen.height < 500) shouldshowads = false;
         adbuddizPlugin = GameObject.Find("AdBuddizPlugin");
-        adbuddizScript = (adbuddizScript) adbuddizPlugin.GetComponent(("adbuddizScript"));
+        adbuddizScript = (adbuddizScript) adbuddizPlugin.GetComponent("adbuddizScript");
         this.dbug("adbuddiz=" + adbuddizScript);
         addelayStart = Time.time + this.addelayDuration;
         adInterStart = Time.time + adInterDuration;
@@ -147,7 +147,7 @@ public class gamemanager : MonoBehaviour
         Component[] tanksoundcomp = tank.GetComponents(typeof(AudioSource));
         // The first AudioSource on the tank is taken as the motor sound, so component order on the
         // tank matters.
-        soundtankmotor = (AudioSource) (tanksoundcomp[0]);
+        soundtankmotor = (AudioSource) tanksoundcomp[0];
         this.soundtankmotor.Play();
 
         //reduce bankability
@@ -157,9 +157,8 @@ public class gamemanager : MonoBehaviour
         tank.rigidbody.centerOfMass = centerOfMass;
 				
         //get current platform (not platform version)
-        RuntimePlatform tempplatform = Application.platform;
         // Any platform not listed leaves platform empty and uses the keyboard and mouse path.
-        switch (tempplatform)
+        switch (Application.platform)
         {
         case RuntimePlatform.WindowsPlayer:
             this.platform = "windows";
@@ -313,8 +312,7 @@ public class gamemanager : MonoBehaviour
         // delay and ad timers.
         if (!this.acceptInput)
             return;
-        string s = this.gamestate;
-        if (s == "playing")
+        if (this.gamestate == "playing")
         {
             if (Input.GetKeyUp(KeyCode.Escape))
             {
@@ -437,7 +435,7 @@ public class gamemanager : MonoBehaviour
                     if (!(cannonupdown <= 0) && !(currentCannonRotation <= this.cannonupRotLimit))
                     {
                         this.cannon.transform.Rotate(new Vector3(-this.cannonUpDownSpeed * Time.deltaTime, 0, 0));
-                        this.currentCannonRotation += -this.cannonUpDownSpeed * Time.deltaTime;
+                        this.currentCannonRotation -= this.cannonUpDownSpeed * Time.deltaTime;
                     }
                 }
 			
@@ -445,11 +443,10 @@ public class gamemanager : MonoBehaviour
                 {
                     if (Input.touchCount > 0)
                     {
-                        int i = 0;
                         Touch[] tempTouches = Input.touches;
                         // Only touches in the Began phase count, so a finger held on a button
                         // triggers it once.
-                        for (; i < tempTouches.Length; i++)
+                        for (int i = 0; i < tempTouches.Length; i++)
                         {
                             if (tempTouches[i].phase == TouchPhase.Began)
                             {
@@ -498,7 +495,7 @@ public class gamemanager : MonoBehaviour
                 this.soundtankmotor.pitch = 0.8f + this.curvel / 800;
             }
         }
-        else if (s == "ingamemenu")
+        else if (this.gamestate == "ingamemenu")
         {	
             if (Input.GetKeyUp(KeyCode.Escape))
             {
@@ -513,9 +510,8 @@ public class gamemanager : MonoBehaviour
 
                 if (Input.touchCount > 0)
                 {
-                    int i = 0;
                     Touch[] tempTouches = Input.touches;
-                    for (; i < tempTouches.Length; i++)
+                    for (int i = 0; i < tempTouches.Length; i++)
                     {
                         if (tempTouches[i].phase == TouchPhase.Began)
                         {
@@ -599,14 +595,13 @@ public class gamemanager : MonoBehaviour
 
     public virtual void  tapbutton(System.Object thebutton)
     {
-        System.Object switchValue_0 = thebutton;
         // Names are compared with the Boo runtime equality, so a name that is not a string falls
         // through and does nothing.
-        if (RuntimeServices.EqualityOperator(switchValue_0, "btnFire"))
+        if (RuntimeServices.EqualityOperator(thebutton, "btnFire"))
         {
             this.fireCannon();
         }
-        else if (RuntimeServices.EqualityOperator(switchValue_0, "btnSwitchView"))
+        else if (RuntimeServices.EqualityOperator(thebutton, "btnSwitchView"))
         {
             // camswitchDelay counts frames, not seconds: after a switch, 20 Update calls in the
             // playing state must pass before the view can change again.
@@ -616,11 +611,11 @@ public class gamemanager : MonoBehaviour
                 this.switchcams();
             }
         }
-        else if (RuntimeServices.EqualityOperator(switchValue_0, "hudBtnResume"))
+        else if (RuntimeServices.EqualityOperator(thebutton, "hudBtnResume"))
         {
             this.setGameState("playing");
         }
-        else if (RuntimeServices.EqualityOperator(switchValue_0, "hudBtnExit"))
+        else if (RuntimeServices.EqualityOperator(thebutton, "hudBtnExit"))
         {
             //get the hell out
 	
@@ -672,8 +667,7 @@ public class gamemanager : MonoBehaviour
     public virtual void  setGameState(string thestate)
     {
         this.gamestate = thestate;
-        string s = thestate;
-        if (s == "playing")
+        if (thestate == "playing")
         {
             dbug("switched to playing");
             this.gaScreen("Playing Game");
@@ -684,7 +678,7 @@ public class gamemanager : MonoBehaviour
             this.hudbtnswitchview.active =  true;
         }
 
-        else if (s == "ingamemenu")
+        else if (thestate == "ingamemenu")
         {
             this.gaScreen("Ingame Menu");
             this.hudingamemenu.active =  true;
@@ -696,13 +690,13 @@ public class gamemanager : MonoBehaviour
 		
         }
 		
-        else if (s == "ingameAd")
+        else if (thestate == "ingameAd")
         {
             // ingameAd and ingamePurchase change gamestate without touching the HUD, and Update
             // handles neither state, so input stops until the state is set again.
             return;
         }
-        else if (s == "ingamePurchase")
+        else if (thestate == "ingamePurchase")
         {
 				
         }		
@@ -711,15 +705,14 @@ public class gamemanager : MonoBehaviour
 
     public virtual void  setActiveCamera(string thecam)
     {
-        string s = thecam;
-        if (s == "main")
+        if (thecam == "main")
         {
             this.outsidecam.enabled = true;
             this.cockpitcam.enabled = false;
             this.birdcam.enabled = false;
         }
 		
-        else if (s == "cockpit")
+        else if (thecam == "cockpit")
         {
             this.outsidecam.enabled = false;
             this.cockpitcam.enabled = true;
@@ -727,7 +720,7 @@ public class gamemanager : MonoBehaviour
         }
 		
 
-        else if (s == "bird")
+        else if (thecam == "bird")
         {
             this.outsidecam.enabled = false;
             this.cockpitcam.enabled = false;
