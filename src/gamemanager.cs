@@ -192,7 +192,7 @@ public class gamemanager : MonoBehaviour
     {
         // This eases currentVel toward zero from either side at three times the normal rate, but
         // may step past zero.
-        if (!(this.currentVel <= 0))
+        if (this.currentVel > 0)
             this.currentVel += this.deceleration * 3 * Time.deltaTime;
         else
             this.currentVel += this.acceleration * 3 * Time.deltaTime;
@@ -246,7 +246,7 @@ public class gamemanager : MonoBehaviour
     public virtual void  fireCannon()
     {
         //playsound
-        if (!(this.fireDelayRemain > 0))
+        if (this.fireDelayRemain <= 0)
         {
             // The third argument is pitch, fixed at 1; the random 0.9 to 1.1 value goes to volume.
             playsound("cannonshoot", cannon.transform.position, 1, UnityEngine.Random.Range(0.9f, 1.1f));
@@ -328,7 +328,7 @@ public class gamemanager : MonoBehaviour
                     // The banner ad check runs only until showingads is set, so showads is called
                     // at most once and only after addelayDuration (1 s) from Start.
                     addelayRemain = addelayStart - Time.time;
-                    if (!(addelayRemain > 0))
+                    if (addelayRemain <= 0)
                     {
 
                         showingads = true;
@@ -344,7 +344,7 @@ public class gamemanager : MonoBehaviour
                 adInterRemain = adInterStart - Time.time;
                 // The interstitial timer restarts from now each time it fires, giving one call to
                 // showinterad every adInterDuration (180 s) of play.
-                if (!(adInterRemain > 0))
+                if (adInterRemain <= 0)
                 {
                     adInterStart = Time.time + adInterDuration;
                     showinterad();
@@ -354,7 +354,7 @@ public class gamemanager : MonoBehaviour
                 //PLAYING LOGIC
 
                 //if fireDelayRemain>0, reduce it by deltaTime
-                if (!(this.fireDelayRemain <= 0))
+                if (this.fireDelayRemain > 0)
                     this.fireDelayRemain = this.fireDelayStart - Time.time;
 
                 //reduce camswitchDelay
@@ -421,18 +421,18 @@ public class gamemanager : MonoBehaviour
 
 			
                 //move cannon up or down
-                if (!(Mathf.Abs(cannonupdown) <= 0.01f))
+                if (Mathf.Abs(cannonupdown) > 0.01f)
                 {
                     // A negative input raises currentCannonRotation toward cannondownRotLimit (3);
                     // a positive input lowers it toward cannonupRotLimit (-30). The check runs
                     // before the step, so one frame can overshoot a limit slightly.
-                    if (!(cannonupdown >= 0) && !(this.currentCannonRotation >= this.cannondownRotLimit))
+                    if (cannonupdown < 0 && this.currentCannonRotation < this.cannondownRotLimit)
                     {
                         this.cannon.transform.Rotate(new Vector3(this.cannonUpDownSpeed * Time.deltaTime, 0, 0));
 						
                         this.currentCannonRotation += this.cannonUpDownSpeed * Time.deltaTime;
                     }
-                    if (!(cannonupdown <= 0) && !(currentCannonRotation <= this.cannonupRotLimit))
+                    if (cannonupdown > 0 && currentCannonRotation > this.cannonupRotLimit)
                     {
                         this.cannon.transform.Rotate(new Vector3(-this.cannonUpDownSpeed * Time.deltaTime, 0, 0));
                         this.currentCannonRotation -= this.cannonUpDownSpeed * Time.deltaTime;
@@ -476,17 +476,17 @@ public class gamemanager : MonoBehaviour
                 }
 
                 //reset curvel
-                if (!(this.tankforwardreverse != 0))
+                if (this.tankforwardreverse == 0)
                 {
                     this.curvel -= 2.0f;
-                    if (!(this.curvel >= 0))
+                    if (this.curvel < 0)
                         this.curvel = 0;
                 }
                 else
                 {
                     
                         this.curvel++;
-                        if (!(this.curvel <= this.maxvel))
+                        if (this.curvel > this.maxvel)
                             this.curvel = this.maxvel;
                 }
                 
@@ -529,7 +529,7 @@ public class gamemanager : MonoBehaviour
                 {
                     this.tapButtonName = this.checktap(Input.mousePosition);
                     dbug("tapname=" + tapButtonName);
-                    if (!(this.tapButtonName == string.Empty))
+                    if (this.tapButtonName != string.Empty)
                         this.tapbutton(this.tapButtonName);
                 }
             }
