@@ -12,12 +12,12 @@ public class adjustGUIscale : MonoBehaviour {
 	
 		float base_w = 1.6f;
 
-	// The first term adds zero; the ratio is width over height.
-	float curRatio= ((float)0 / Screen.width +  (float)Screen.width/Screen.height); 
+	// The ratio is width over height.
+	float curRatio= (float)Screen.width/Screen.height; 
 		transform.localScale = Vector3.zero;
 
 		// At 1920x1080 the ratio is 1.78, so scalex = 1.6 / 1.78 ≈ 0.9; at 16:10 it is 1.
-		float scalex = (1*base_w/curRatio);
+		float scalex = base_w/curRatio;
 		
 		transform.localScale = new Vector3(scalex, transform.localScale.y, transform.localScale.z);
 		

@@ -34,7 +34,7 @@ public class fps : MonoBehaviour
 
         if (timeleft <= 0.0)
         {
-            guiText.text = string.Empty + (accum / frames).ToString("f2");
+            guiText.text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0.0f;
             frames = 0;

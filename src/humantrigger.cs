@@ -19,6 +19,6 @@ public class humantrigger : MonoBehaviour
     {
         gameman = GameObject.Find("GameManager");
         // This needs an object named GameManager that has a gamemanager component, or Start fails.
-        gm = (gamemanager) gameman.GetComponent(("gamemanager"));
+        gm = (gamemanager) gameman.GetComponent("gamemanager");
     }
 }

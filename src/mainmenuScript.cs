@@ -65,10 +65,10 @@ public class mainmenuScript : MonoBehaviour
 		soundmenu.Play();
 
 		//fade in the main menu
-		iTween.FadeTo(this.screenMainMenu, iTween.Hash(new object[] { "alpha", (int)(0), "time", 0.01f, "delay", (int)(0) }));
+		iTween.FadeTo(this.screenMainMenu, iTween.Hash("alpha", 0, "time", 0.01f, "delay", 0));
 		// The near-instant fade to zero just before this makes the menu always start fully
 		// transparent and then fade in over one second.
-		iTween.FadeTo(this.screenMainMenu, iTween.Hash(new object[] { "alpha", (int)(1), "time", (int)(1), "delay", (int)(0) }));
+		iTween.FadeTo(this.screenMainMenu, iTween.Hash("alpha", 1, "time", 1, "delay", 0));
 	}
 
 	public virtual void Update()
@@ -127,17 +127,16 @@ public class mainmenuScript : MonoBehaviour
 
 	public virtual void tapbutton(object thebutton)
 	{
-		object obj = thebutton;
 		// The tapped name must match the button collider's GameObject name exactly.
-		if (object.Equals(obj, "btnMainMenuPlay"))
+		if (object.Equals(thebutton, "btnMainMenuPlay"))
 		{
 			changeScreen("choosetank");
 		}
-		else if (object.Equals(obj, "btnChooseTankNext"))
+		else if (object.Equals(thebutton, "btnChooseTankNext"))
 		{
 			changeScreen("choosearea");
 		}
-		else if (object.Equals(obj, "btnChooseAreaNext"))
+		else if (object.Equals(thebutton, "btnChooseAreaNext"))
 		{
 			changeScreen("startgame");
 		}
@@ -186,20 +185,19 @@ public class mainmenuScript : MonoBehaviour
 		btnChooseAreaNext.active = false;
 		btnChooseTankNext.active = false;
 
-		object obj = thescreen;
-		if (object.Equals(obj, "choosetank"))
+		if (object.Equals(thescreen, "choosetank"))
 		{
 			iTween.FadeTo(this.screenMainMenu, new Hashtable { { "alpha", 0 }, { "time", 1 }, { "delay", 0 } });
-			iTween.FadeTo(this.screenChooseTank, iTween.Hash(new object[] { "alpha", (int)(1), "time", (int)(1), "delay", (int)(0) }));
+			iTween.FadeTo(this.screenChooseTank, iTween.Hash("alpha", 1, "time", 1, "delay", 0));
 			btnChooseTankNext.active = true;
 		}
-		else if (object.Equals(obj, "choosearea"))
+		else if (object.Equals(thescreen, "choosearea"))
 		{
 			iTween.FadeTo(this.screenChooseTank, new Hashtable { { "alpha", 0 }, { "time", 1 }, { "delay", 0 } });
-			iTween.FadeTo(this.screenChooseArea, iTween.Hash(new object[] { "alpha", (int)(1), "time", (int)(1), "delay", (int)(0) }));
+			iTween.FadeTo(this.screenChooseArea, iTween.Hash("alpha", 1, "time", 1, "delay", 0));
 			btnChooseAreaNext.active = true;
 		}
-		else if (object.Equals(obj, "startgame"))
+		else if (object.Equals(thescreen, "startgame"))
 		{
 			startgame();
 		}

@@ -43,7 +43,7 @@ public class planemanager : MonoBehaviour
 	public virtual void makeBomber()
 	{
 		// Every bomber appears at the fixed point (400, 100, 760).
-		GameObject thebomber = (GameObject) Object.Instantiate(bomber, new Vector3((int)(400), (int)(100), (int)(760)), Quaternion.identity);
+		Object.Instantiate(bomber, new Vector3(400, 100, 760), Quaternion.identity);
 	}
 	
 	public virtual bool rchance(int thechance)

@@ -37,7 +37,7 @@ public class tankProjectileScript : MonoBehaviour
         if(bombCollideWith.gameObject != gameObject)
         {
             // Instantiate the explosion at the bombs current position.
-            Transform theexplosion = (Transform) Object.Instantiate(this.explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+            Object.Instantiate(this.explosion, transform.position, Quaternion.identity);
             
             // Only active objects are checked for a sniper to relocate.
             if (bombCollideWith.gameObject.active)

@@ -44,7 +44,7 @@ public class taptoplay : MonoBehaviour
 				loading = true;
 				
 				//fade music
-				iTween.AudioTo(this.gameObject, new Hashtable{{"audiosource", soundgameplay}, {"volume", (int)(0)}, {"time", (int)(5)}});
+				iTween.AudioTo(this.gameObject, new Hashtable{{"audiosource", soundgameplay}, {"volume", 0}, {"time", 5}});
 				
 				// The load happens right away, so the 5-second fade runs only as long as this
 				// object survives it.
