@@ -167,10 +167,10 @@ public class bomberMovement : MonoBehaviour
 
             // Heading comes from the step since last frame; if the curve position does not change,
             // the direction is zero and LookRotation has nothing to face.
-            var a = curvePos - lastpos;
+            var heading = curvePos - lastpos;
             lastpos = curvePos;
 
-            var rotation = Quaternion.LookRotation(a);
+            var rotation = Quaternion.LookRotation(heading);
            
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 100 * Time.deltaTime);
             
@@ -251,9 +251,9 @@ public class bomberMovement : MonoBehaviour
 
    }
 
-   public virtual IEnumerator OnCollisionEnter(Collision collider)
+   public virtual IEnumerator OnCollisionEnter(Collision collision)
    {
-       Debug.Log("===>" + collider.gameObject.name);
+       Debug.Log("===>" + collision.gameObject.name);
        gothit = true;
        moveplane = false;
        soundcrash.Play();

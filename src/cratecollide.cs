@@ -8,18 +8,18 @@ public class cratecollide : MonoBehaviour
     Vector3 point;
     Vector3 velocity;
 
-    public virtual void OnCollisionEnter(Collision collider)
+    public virtual void OnCollisionEnter(Collision collision)
     {
-        if ((collider.gameObject.tag == "tankprojectile") || (collider.gameObject.tag == "tank"))
+        if ((collision.gameObject.tag == "tankprojectile") || (collision.gameObject.tag == "tank"))
         {
             // The velocity is sampled at a point near the hitter's origin, which needs a Rigidbody
             // on that object.
-            point = collider.gameObject.transform.TransformPoint(new Vector3(0, -0.2f, 0));
-            velocity = collider.gameObject.rigidbody.GetPointVelocity(point);
+            point = collision.gameObject.transform.TransformPoint(new Vector3(0, -0.2f, 0));
+            velocity = collision.gameObject.rigidbody.GetPointVelocity(point);
 
-            print("collider.gameObject.name=" + collider.gameObject.name + ", mag=" + velocity.magnitude);
+            print("collider.gameObject.name=" + collision.gameObject.name + ", mag=" + velocity.magnitude);
 
-            if (collider.gameObject.tag == "tank")
+            if (collision.gameObject.tag == "tank")
             {
                 // A tank breaks the crate only above 200 units per second; a tank projectile
                 // breaks it at any speed.

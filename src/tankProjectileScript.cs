@@ -31,7 +31,7 @@ public class tankProjectileScript : MonoBehaviour
     /// </summary>
     public virtual IEnumerator OnCollisionEnter(Collision bombCollideWith)
     {
-        sniperScript isSniper = null;
+        sniperScript sniper = null;
 
         // Ensure the bomb doesn't collide with itself
         if(bombCollideWith.gameObject != gameObject)
@@ -42,11 +42,11 @@ public class tankProjectileScript : MonoBehaviour
             // Only active objects are checked for a sniper to relocate.
             if (bombCollideWith.gameObject.active)
             {
-                isSniper = (sniperScript) bombCollideWith.gameObject.GetComponent("sniperScript");
+                sniper = (sniperScript) bombCollideWith.gameObject.GetComponent("sniperScript");
                 
-                if(  ! ReferenceEquals (isSniper, null))
+                if(  ! ReferenceEquals (sniper, null))
                 {
-                    isSniper.relocate();
+                    sniper.relocate();
                 }
             }
             // Moves the shell out of the way rather than destroying it at once, so the two-second
