@@ -1,4 +1,4 @@
-// The rules that the jobs rest on, where a fault could hide.
+// The rules that play rests on, where a fault could hide.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,16 +1,16 @@
-// One test a job of ../shared/jobs.md, each through the level that the start builds.
+// One test for each thing the game does, each through the level that the start builds.
 using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game;
 
-public class JobTests
+public class PlayTests
 {
     static float Alpha(string name) => Value<Color>(name, "GUITexture.color").a;
 
     [Fact]
-    public void Job01_MenuPlayNextNextLoadsMain()
+    public void MenuPlayNextNextLoadsMain()
     {
         Start("menu");
         Run("click 960 300", "wait 60");
@@ -25,7 +25,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_TitleIntroThenLoopThenClickLoadsMain()
+    public void TitleIntroThenLoopThenClickLoadsMain()
     {
         Start("title");
         Assert.True(Value<bool>("taptoplay", "taptoplay.soundmenu.isPlaying"));
@@ -37,7 +37,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_DriveMovesTurnsAnimatesAndStops()
+    public void DriveMovesTurnsAnimatesAndStops()
     {
         Start("main");
         Run("axis Vertical 1 50");
@@ -53,7 +53,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_AimTurnsTurretAndPitchesCannonInsideLimits()
+    public void AimTurnsTurretAndPitchesCannonInsideLimits()
     {
         Start("main");
         Run("axis cannonleftright 1 50");
@@ -66,7 +66,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_FireSendsShellAlongCannonWithSoundFlashAndRecoil()
+    public void FireSendsShellAlongCannonWithSoundFlashAndRecoil()
     {
         Start("main");
         Run("axis cannonleftright 1 50", "key Space");
@@ -81,7 +81,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_SwitchViewSwapsCamerasAndReticle()
+    public void SwitchViewSwapsCamerasAndReticle()
     {
         Start("main");
         Run("key C");
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_InGameMenuResumesAndQuits()
+    public void InGameMenuResumesAndQuits()
     {
         Start("main");
         Run("key Escape");
@@ -112,7 +112,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_AndroidJoysticksAndHudTaps()
+    public void AndroidJoysticksAndHudTaps()
     {
         Start("main", RuntimePlatform.Android);
         Run("touch 200 290 50");
@@ -124,7 +124,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_PublicCalls()
+    public void PublicCalls()
     {
         Start("main");
         Run("send GameManager setActiveCamera bird");
@@ -146,7 +146,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_BomberComesAndFliesWithEnginePitchByDistance()
+    public void BomberComesAndFliesWithEnginePitchByDistance()
     {
         Start("main");
         Run("wait 690");
@@ -162,7 +162,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_HitBomberTumblesCrashesFallsAndIsCountedOff()
+    public void HitBomberTumblesCrashesFallsAndIsCountedOff()
     {
         Start("main");
         Run("wait 760", "axis cannonupdown 1 75", "key Space");
@@ -183,7 +183,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ShellHitExplodesMovesSniperAndGoesTwoSecondsLater()
+    public void ShellHitExplodesMovesSniperAndGoesTwoSecondsLater()
     {
         Start("main");
         GameObject sniper = Get("sniper");
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_SniperStartsAtASpotOtherThanTheFirst()
+    public void SniperStartsAtASpotOtherThanTheFirst()
     {
         Start("main");
         GameObject[] spots = Get("sniper").GetComponent<sniperScript>().sniperSpots;
@@ -209,7 +209,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_ShellBreaksCrate()
+    public void ShellBreaksCrate()
     {
         Start("main");
         Run("key Space", "wait 10");
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_FpsShowsMeanFrameRate()
+    public void FpsShowsMeanFrameRate()
     {
         Start("main");
         Run("wait 30");
@@ -226,7 +226,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_Looks()
+    public void Looks()
     {
         Start("main");
         Assert.Equal(1.6f / (1920f / 1080f), Get("blackBackdrop").transform.localScale.x, 3);
@@ -248,7 +248,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TrackedVehicleAcceleratesBrakesReversesSpins()
+    public void TrackedVehicleAcceleratesBrakesReversesSpins()
     {
         Start("sandbox");
         var vehicle = Get("trackedtank").GetComponent<TrackedVehicleController>();
@@ -267,7 +267,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_TurretRigYawsPitchesInsideLimitAndFires()
+    public void TurretRigYawsPitchesInsideLimitAndFires()
     {
         Start("sandbox");
         Run("key RightArrow 50", "key UpArrow 100", "key Space");
@@ -278,7 +278,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_CamerasFollowSwapAndFly()
+    public void CamerasFollowSwapAndFly()
     {
         Start("sandbox");
         Run("axis Vertical 1 100", "key C");
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_WalkerMovesAndTurns()
+    public void WalkerMovesAndTurns()
     {
         Start("sandbox");
         Run("axis Vertical 1 50", "axis Horizontal 1 10");
@@ -298,7 +298,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_TouchTestButtons()
+    public void TouchTestButtons()
     {
         Start("sandbox");
         Run("click 480 540");
@@ -311,7 +311,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_PathFollowerPassesEveryPoint()
+    public void PathFollowerPassesEveryPoint()
     {
         Start("sandbox");
         Transform[] path = Get("pathfollower").GetComponent<testpath>().path;
@@ -326,7 +326,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_GizmosDrawYellowSpheres()
+    public void GizmosDrawYellowSpheres()
     {
         Start("sandbox");
         Assert.Contains("sphere at (0.0, 0.0, 10.0) radius 10 RGBA(1.000, 0.920, 0.016, 1.000)", Output(() => Run("send gizmo OnDrawGizmosSelected")));
